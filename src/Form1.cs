@@ -466,7 +466,7 @@ namespace WorldMap
 								 };
 			// Fills the list in array order, so a selected index maps straight to coords and to
 			// the outline file.
-			for(int i = 0 ; i < countries.GetUpperBound(0) ; i++)
+			for(int i = 0 ; i <= countries.GetUpperBound(0) ; i++)
 				listBox1.Items.Add(countries[i].ToString());
 		
 		}
@@ -541,7 +541,7 @@ namespace WorldMap
 			int count = countries.GetUpperBound(0);
 			int x,y,w,h,xwidth,xheight;
 			System.IO.Stream s;
-			for(i=0 ; i<count; i++)
+			for(i=0 ; i<=count; i++)
 			{
 				count = countries.GetUpperBound(0);
 				x = coords[2][i]/3;
@@ -599,7 +599,7 @@ namespace WorldMap
 			int count = countries.GetUpperBound(0);
 			int x,y,w,h,xwidth,xheight;
 			System.IO.Stream s;
-			for(i=0 ; i<count; i++)
+			for(i=0 ; i<=count; i++)
 			{
 				count = countries.GetUpperBound(0);
 				x = coords[2][i]/3;
