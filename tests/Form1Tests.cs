@@ -41,6 +41,19 @@ namespace WorldMap.Tests
 			Assert.Equal(expected.ToArgb(), Map(form).GetPixel(x, y).ToArgb());
 		}
 
+		/// <summary>
+		/// The last country's outline stands on the canvas with its frame in this colour, its
+		/// interior white, and no crosshair left below it.
+		/// </summary>
+		private static void AssertFinishedMap(Form1 form, Color frame)
+		{
+			int[][] coords = Field<int[][]>(form, "coords");
+			int x = coords[2][Gambia] / 3, y = coords[3][Gambia] / 3;
+			AssertPixel(frame, form, x, y);
+			AssertPixel(Color.White, form, x + 1, y + 1);
+			AssertPixel(Canvas, form, coords[0][Gambia] / 3, Map(form).Height - 1);
+		}
+
 		[Fact]
 		public void StartShowsTheMapAndListsEveryCountryInOrder()
 		{
@@ -83,10 +96,7 @@ namespace WorldMap.Tests
 				};
 				((Button)form.Controls["button1"]).PerformClick();
 				Assert.Equal(coords[0].Length, crosshairs);
-				int x = coords[2][Gambia] / 3, y = coords[3][Gambia] / 3;
-				AssertPixel(Color.Black, form, x, y);
-				AssertPixel(Color.White, form, x + 1, y + 1);
-				AssertPixel(Canvas, form, coords[0][Gambia] / 3, Map(form).Height - 1);
+				AssertFinishedMap(form, Color.Black);
 			}
 		}
 
@@ -95,12 +105,8 @@ namespace WorldMap.Tests
 		{
 			using (Form1 form = Open())
 			{
-				int[][] coords = Field<int[][]>(form, "coords");
 				((Button)form.Controls["button2"]).PerformClick();
-				int x = coords[2][Gambia] / 3, y = coords[3][Gambia] / 3;
-				AssertPixel(Canvas, form, x, y);
-				AssertPixel(Color.White, form, x + 1, y + 1);
-				AssertPixel(Canvas, form, coords[0][Gambia] / 3, Map(form).Height - 1);
+				AssertFinishedMap(form, Canvas);
 			}
 		}
 	}
