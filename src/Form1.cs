@@ -512,8 +512,10 @@ namespace WorldMap
 			p.DrawLine(w,0,w,height);
 			System.IO.Stream s = p.SaveToStream();
 			// Image.FromStream needs its stream to stay open for as long as the image is shown, so
-			// the stream must not be disposed here.
+			// the stream must not be disposed here. The image it replaces is disposed at once.
+			Image old = pictureBox1.Image;
 			pictureBox1.Image = Image.FromStream(s);
+			old.Dispose();
 			p.Destroy();
 		}
 
@@ -541,6 +543,7 @@ namespace WorldMap
 			int count = countries.GetUpperBound(0);
 			int x,y,w,h,xwidth,xheight;
 			System.IO.Stream s;
+			Image old;
 			for(i=0 ; i<=count; i++)
 			{
 				count = countries.GetUpperBound(0);
@@ -564,7 +567,9 @@ namespace WorldMap
 				p.DrawLine(0,h,width,h);
 				p.DrawLine(w,0,w,height);
 				s = p.SaveToStream();
+				old = pictureBox1.Image;
 				pictureBox1.Image = Image.FromStream(s);
+				old.Dispose();
 				// The loop runs on the UI thread, so without this forced repaint only the last
 				// frame would ever appear.
 				pictureBox1.Refresh();
@@ -572,7 +577,9 @@ namespace WorldMap
 			// The final frame is image 0: every outline and no crosshair.
 			p.SetImageIndex(0);
 			System.IO.Stream s2 = p.SaveToStream();
+			old = pictureBox1.Image;
 			pictureBox1.Image = Image.FromStream(s2);
+			old.Dispose();
 			pictureBox1.Refresh();
 			p.Destroy();
 			button1.Text = "Slide Show";
@@ -599,6 +606,7 @@ namespace WorldMap
 			int count = countries.GetUpperBound(0);
 			int x,y,w,h,xwidth,xheight;
 			System.IO.Stream s;
+			Image old;
 			for(i=0 ; i<=count; i++)
 			{
 				count = countries.GetUpperBound(0);
@@ -628,12 +636,16 @@ namespace WorldMap
 				p.DrawLine(0,h,width,h);
 				p.DrawLine(w,0,w,height);
 				s = p.SaveToStream();
+				old = pictureBox1.Image;
 				pictureBox1.Image = Image.FromStream(s);
+				old.Dispose();
 				pictureBox1.Refresh();
 			}
 			p.SetImageIndex(0);
 			System.IO.Stream s2 = p.SaveToStream();
+			old = pictureBox1.Image;
 			pictureBox1.Image = Image.FromStream(s2);
+			old.Dispose();
 			pictureBox1.Refresh();
 			p.Destroy();
 			button1.Text = "Slide Show";
