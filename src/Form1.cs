@@ -467,7 +467,7 @@ namespace WorldMap
 			// Fills the list in array order, so a selected index maps straight to coords and to
 			// the outline file.
 			for(int i = 0 ; i <= countries.GetUpperBound(0) ; i++)
-				listBox1.Items.Add(countries[i].ToString());
+				listBox1.Items.Add(countries[i]);
 		
 		}
 
@@ -480,7 +480,7 @@ namespace WorldMap
 			int country = listBox1.SelectedIndex;
 			string currentDirectory = Directory.GetCurrentDirectory();
 			// The Country folder must sit two directory levels above the working directory.
-			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory.ToString());
+			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory);
 			DirectoryInfo parentDirectory2 = Directory.GetParent(parentDirectory.ToString());
 			string str = parentDirectory2.ToString();
 			int x,y,w,h;
@@ -528,7 +528,7 @@ namespace WorldMap
 			button1.Text = "Wait!";
 			ASPPainter p = new ASPPainter();
 			string currentDirectory = Directory.GetCurrentDirectory();
-			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory.ToString());
+			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory);
 			DirectoryInfo parentDirectory2 =Directory.GetParent(parentDirectory.ToString());
 			string str = parentDirectory2.ToString();
 			p.LoadFile(str+"\\Country\\World.png");
@@ -593,7 +593,7 @@ namespace WorldMap
 			button1.Text = "Wait!";
 			ASPPainter p = new ASPPainter();
 			string currentDirectory = Directory.GetCurrentDirectory();
-			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory.ToString());
+			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory);
 			DirectoryInfo parentDirectory2 =Directory.GetParent(parentDirectory.ToString());
 			string str = parentDirectory2.ToString();
 			p.LoadFile(str+"\\Country\\World.png");
