@@ -483,14 +483,14 @@ namespace WorldMap
 			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory);
 			DirectoryInfo parentDirectory2 = Directory.GetParent(parentDirectory.ToString());
 			string str = parentDirectory2.ToString();
-			int x,y,w,h;
+			int x,y,crosshairX,crosshairY;
 			// The values in coords are stored at three times the scale of the shown map and
 			// divided here with integer truncation; for Russia the outline lands at (1171/3, 10/3)
 			// = (390, 3).
 			x = coords[2][country]/3;
 			y = coords[3][country]/3;
-			w = coords[0][country]/3;
-			h = coords[1][country]/3;
+			crosshairX = coords[0][country]/3;
+			crosshairY = coords[1][country]/3;
 			ASPPainter p = new ASPPainter();
 			p.LoadFile(str + "\\Country\\World.png");
 			int width, height;
@@ -508,8 +508,8 @@ namespace WorldMap
 			// Places the whole outline, at its own size, onto the map at (x, y).
 			p.Copy(0,1,x,y,0,0,xwidth,xheight);
 			p.SetImageIndex(0);
-			p.DrawLine(0,h,width,h);
-			p.DrawLine(w,0,w,height);
+			p.DrawLine(0,crosshairY,width,crosshairY);
+			p.DrawLine(crosshairX,0,crosshairX,height);
 			System.IO.Stream s = p.SaveToStream();
 			// Image.FromStream needs its stream to stay open for as long as the image is shown, so
 			// the stream must not be disposed here. The image it replaces is disposed at once.
@@ -541,7 +541,7 @@ namespace WorldMap
 			p.Create(width,height);
 			int i;
 			int count = countries.GetUpperBound(0);
-			int x,y,w,h,xwidth,xheight;
+			int x,y,crosshairX,crosshairY,xwidth,xheight;
 			System.IO.Stream s;
 			Image old;
 			for(i=0 ; i<=count; i++)
@@ -549,8 +549,8 @@ namespace WorldMap
 				count = countries.GetUpperBound(0);
 				x = coords[2][i]/3;
 				y = coords[3][i]/3;
-				w = coords[0][i]/3;
-				h = coords[1][i]/3;
+				crosshairX = coords[0][i]/3;
+				crosshairY = coords[1][i]/3;
 				p.SetImageIndex(1);
 				p.LoadFile(str+"\\Country\\"+(i+1).ToString()+".png");
 				xwidth = p.Width();
@@ -564,8 +564,8 @@ namespace WorldMap
 				p.MakeClone(2);
 				p.SetImageIndex(2);
 				p.SetColor(System.Drawing.Color.Red);
-				p.DrawLine(0,h,width,h);
-				p.DrawLine(w,0,w,height);
+				p.DrawLine(0,crosshairY,width,crosshairY);
+				p.DrawLine(crosshairX,0,crosshairX,height);
 				s = p.SaveToStream();
 				old = pictureBox1.Image;
 				pictureBox1.Image = Image.FromStream(s);
@@ -604,7 +604,7 @@ namespace WorldMap
 			p.Create(width,height);
 			int i;
 			int count = countries.GetUpperBound(0);
-			int x,y,w,h,xwidth,xheight;
+			int x,y,crosshairX,crosshairY,xwidth,xheight;
 			System.IO.Stream s;
 			Image old;
 			for(i=0 ; i<=count; i++)
@@ -612,8 +612,8 @@ namespace WorldMap
 				count = countries.GetUpperBound(0);
 				x = coords[2][i]/3;
 				y = coords[3][i]/3;
-				w = coords[0][i]/3;
-				h = coords[1][i]/3;
+				crosshairX = coords[0][i]/3;
+				crosshairY = coords[1][i]/3;
 				p.SetImageIndex(1);
 				p.LoadFile(str+"\\Country\\"+(i+1).ToString()+".png");
 				// Finds the colour in the outline nearest to black and replaces it with (0, 255,
@@ -633,8 +633,8 @@ namespace WorldMap
 				p.MakeClone(2);
 				p.SetImageIndex(2);
 				p.SetColor(System.Drawing.Color.Red);
-				p.DrawLine(0,h,width,h);
-				p.DrawLine(w,0,w,height);
+				p.DrawLine(0,crosshairY,width,crosshairY);
+				p.DrawLine(crosshairX,0,crosshairX,height);
 				s = p.SaveToStream();
 				old = pictureBox1.Image;
 				pictureBox1.Image = Image.FromStream(s);
