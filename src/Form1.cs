@@ -481,8 +481,8 @@ namespace WorldMap
 			string currentDirectory = Directory.GetCurrentDirectory();
 			// The Country folder must sit two directory levels above the working directory.
 			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory);
-			DirectoryInfo parentDirectory2 = Directory.GetParent(parentDirectory.ToString());
-			string str = parentDirectory2.ToString();
+			DirectoryInfo grandparentDirectory = Directory.GetParent(parentDirectory.ToString());
+			string dataDirectory = grandparentDirectory.ToString();
 			int x,y,crosshairX,crosshairY;
 			// The values in coords are stored at three times the scale of the shown map and
 			// divided here with integer truncation; for Russia the outline lands at (1171/3, 10/3)
@@ -492,7 +492,7 @@ namespace WorldMap
 			crosshairX = coords[0][country]/3;
 			crosshairY = coords[1][country]/3;
 			ASPPainter p = new ASPPainter();
-			p.LoadFile(str + "\\Country\\World.png");
+			p.LoadFile(dataDirectory + "\\Country\\World.png");
 			int width, height;
 			// The map size is read while image 0 is current, because Width and Height report the
 			// image that is selected; it bounds the crosshair lines.
@@ -501,7 +501,7 @@ namespace WorldMap
 			p.SetImageIndex(1);
 			p.SetColor(System.Drawing.Color.Red);
 			// Outline files are numbered from 1, so list index 0 loads "1.png".
-			p.LoadFile(str + "\\Country\\" + (country+1).ToString() + ".png");
+			p.LoadFile(dataDirectory + "\\Country\\" + (country+1).ToString() + ".png");
 			int xwidth, xheight;
 			xwidth = p.Width();
 			xheight = p.Height();
@@ -529,9 +529,9 @@ namespace WorldMap
 			ASPPainter p = new ASPPainter();
 			string currentDirectory = Directory.GetCurrentDirectory();
 			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory);
-			DirectoryInfo parentDirectory2 =Directory.GetParent(parentDirectory.ToString());
-			string str = parentDirectory2.ToString();
-			p.LoadFile(str+"\\Country\\World.png");
+			DirectoryInfo grandparentDirectory =Directory.GetParent(parentDirectory.ToString());
+			string dataDirectory = grandparentDirectory.ToString();
+			p.LoadFile(dataDirectory+"\\Country\\World.png");
 			int width, height;
 			width = p.Width();
 			height=p.Height();
@@ -552,7 +552,7 @@ namespace WorldMap
 				crosshairX = coords[0][i]/3;
 				crosshairY = coords[1][i]/3;
 				p.SetImageIndex(1);
-				p.LoadFile(str+"\\Country\\"+(i+1).ToString()+".png");
+				p.LoadFile(dataDirectory+"\\Country\\"+(i+1).ToString()+".png");
 				xwidth = p.Width();
 				xheight = p.Height();
 				// Outlines are copied onto image 0 and stay there, so the map fills up country by
@@ -594,9 +594,9 @@ namespace WorldMap
 			ASPPainter p = new ASPPainter();
 			string currentDirectory = Directory.GetCurrentDirectory();
 			DirectoryInfo parentDirectory = Directory.GetParent(currentDirectory);
-			DirectoryInfo parentDirectory2 =Directory.GetParent(parentDirectory.ToString());
-			string str = parentDirectory2.ToString();
-			p.LoadFile(str+"\\Country\\World.png");
+			DirectoryInfo grandparentDirectory =Directory.GetParent(parentDirectory.ToString());
+			string dataDirectory = grandparentDirectory.ToString();
+			p.LoadFile(dataDirectory+"\\Country\\World.png");
 			int width, height;
 			width = p.Width();
 			height=p.Height();
@@ -615,7 +615,7 @@ namespace WorldMap
 				crosshairX = coords[0][i]/3;
 				crosshairY = coords[1][i]/3;
 				p.SetImageIndex(1);
-				p.LoadFile(str+"\\Country\\"+(i+1).ToString()+".png");
+				p.LoadFile(dataDirectory+"\\Country\\"+(i+1).ToString()+".png");
 				// Finds the colour in the outline nearest to black and replaces it with (0, 255,
 				// 255) before copying, which gives the borderless look.
 				p.SetColorIndex(4);
